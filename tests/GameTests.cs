@@ -1,4 +1,5 @@
 using System;
+using TapTap;
 using UnityEngine;
 using Xunit;
 
@@ -15,6 +16,7 @@ public class GameTests
     public GameTests()
     {
         PlayerPrefs.DeleteAll();
+        TapTapAccount.SignOut();
         Load();
     }
 
@@ -78,6 +80,19 @@ public class GameTests
         Assert.Equal("screen: level | 1", Scene.Screen());
         buttons.LevelToHome();
         Assert.Equal("screen: home | ", Scene.Screen());
+    }
+
+    [Fact]
+    public void TapTapLoginLastsUntilQuit()
+    {
+        buttons.TapTapLogin();
+        Assert.Equal("screen: home | ", Scene.Screen());
+        Load();
+        Assert.Equal("screen: home | ", Scene.Screen());
+        buttons.Quit();
+        Assert.True(Host.quit);
+        Load();
+        Assert.Equal("screen: Login | ", Scene.Screen());
     }
 
     [Fact]

@@ -27,6 +27,7 @@ public class ButtonManager : MonoBehaviour
 
     //退出游戏
     public void Quit(){
+        httpManager.QuitLogin();
         Application.Quit();
     }
 
