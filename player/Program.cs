@@ -17,9 +17,9 @@ while (!Host.quit && (line = Console.ReadLine()) != null)
         Host.Call(Scene.gamemanager.GetComponent<ButtonManager>(), words[0]);
         Host.Frame();
     }
-    else if (words.Length == 2 && words[0] == "level" && int.TryParse(words[1], out int n) && Scene.LevelButton(n) != null)
+    else if (words.Length == 2 && words[0] == "level" && int.TryParse(words[1], out int n) && Scene.LevelButton(n) is LevelButtonEvent button)
     {
-        Host.Call(Scene.LevelButton(n), "OnClick");
+        Host.Call(button, "OnClick");
         Host.Frame();
     }
     else if (words.Length == 1 && words[0] == "tap")

@@ -20,7 +20,8 @@ namespace UnityEngine
         internal GameObject(string name, bool inscene)
         {
             this.name = name;
-            transform = AddComponent<RectTransform>();
+            transform = new RectTransform { gameObject = this };
+            components.Add(transform);
             if (inscene) Host.roots.Add(transform);
         }
 
