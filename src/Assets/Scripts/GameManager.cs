@@ -38,9 +38,8 @@ public class GameManager : MonoBehaviour
         
         if(isgame && !inshoot){
             //获取手机是否有点击屏幕
-            int tmpInt = Input.touchCount;
             //进入游戏 根据不同模式使用不同过关规则
-            if (Input.GetMouseButtonDown(0) || tmpInt > 0) {
+            if (Input.GetMouseButtonDown(0) || Input.touchCount > 0) {
                 Debug.Log("点击");
                 inshoot = true;
                 //针发射

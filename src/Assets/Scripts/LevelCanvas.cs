@@ -13,7 +13,7 @@ public class LevelCanvas : MonoBehaviour
     
     private void Awake() {
         dataManager = GameObject.FindGameObjectWithTag("GameManager").GetComponent<DataManager>();
-        for(int i=0;i<30;i++){
+        for(int i=0;i<thelevelbutton.Length;i++){
             thelevelbutton[i] = Instantiate(levelbuttonprefab,levelpage[0].transform);
             thelevelbutton[i].transform.GetChild(0).GetComponent<Text>().text = (i+1).ToString();
         }
